@@ -1,12 +1,9 @@
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 // The host's part: loads the first scene through the stand-in engine, then plays it from typed
 // commands, one a line, printing the game's state after each.
-Scenes.Register();
-SceneManager.LoadScene("intro");
-Engine.Frame(Scenes.Step);
+Scenes.Play();
 Console.WriteLine(Commands.Status());
 for (string line; !Application.hasQuit && (line = Console.ReadLine()) != null;)
 	Console.WriteLine(Commands.Run(line) ? Commands.Status() : "can't read '" + line + "': nothing changed");

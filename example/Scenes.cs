@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Audio;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The game's scenes, built in code from the real scripts in src/, with placeholder sprites and
@@ -14,7 +15,10 @@ public static class Scenes
 	public static readonly string[] Days = { "today", "argue", "relise", "creating", "helpwork", "apteka", "bestday", "spectacul", "hobby", "tv", "stars", "firstmeet", "memoryloss", "demonstrate_vers_end" };
 	static readonly string[] Tracks = { "oruorane", "Krilatov_Polet", "shofer", "leGaminDeParise", "spring", "vivaldi", "apollon", "ourjourney", "refining" };
 
-	public static void Register()
+	/// <summary>
+	/// Registers the scenes and loads the first one, as the game starts.
+	/// </summary>
+	public static void Play()
 	{
 		Engine.AddScene("intro", First);
 		for (int i = 0; i < Days.Length; i++)
@@ -22,6 +26,8 @@ public static class Scenes
 			var track = Tracks[i % Tracks.Length];
 			Engine.AddScene(Days[i], () => Day(track));
 		}
+		SceneManager.LoadScene("intro");
+		Engine.Frame(Step);
 	}
 
 	/// <summary>
@@ -175,7 +181,7 @@ public static class Scenes
 	/// <summary>
 	/// A button that lights up: a collider, a highlight part and its label.
 	/// </summary>
-	static GameObject Button(GameObject o, string label)
+	public static GameObject Button(GameObject o, string label)
 	{
 		o.tag = "active";
 		Box(o, 2.5f, 0.8f);
