@@ -272,10 +272,11 @@ public class MenuTests : Play
 		Assert.Equal(4.5f, Camera.main.orthographicSize, 3);
 	}
 
-	[Fact]
-	public void TheTailsCheckboxMovesRegisteredTailsAndSavesTheSetting()
+	/// <summary>
+	/// The game started into a today that holds one dialogue tail at y 2.
+	/// </summary>
+	static Transform StartWithATail()
 	{
-		PlayerPrefs.SetInt("Tails", 0);
 		Scenes.Play();
 		Engine.AddScene("today", () =>
 		{
@@ -283,17 +284,27 @@ public class MenuTests : Play
 			Scenes.Make("tail", null, 1, 2).AddComponent<TailsScr>();
 		});
 		Engine.Wait(2.4f);
-		var tail = GameObject.Find("tail").transform;
+		return GameObject.Find("tail").transform;
+	}
+
+	[Fact]
+	public void TheTailsCheckboxMovesRegisteredTailsAndSavesTheSetting()
+	{
+		var tail = StartWithATail();
 		var box = Get<SpriteRenderer>("MainMenu/DialogController");
-		Assert.Equal(1000, tail.position.y);
-		Assert.Null(box.sprite);
-		Run("press Escape", "click MainMenu/DialogController");
 		Assert.Equal(2, tail.position.y);
-		Assert.Equal(1, PlayerPrefs.GetInt("Tails"));
 		Assert.NotNull(box.sprite);
-		Run("click MainMenu/DialogController");
+		Run("press Escape", "click MainMenu/DialogController");
 		Assert.Equal(1000, tail.position.y);
 		Assert.Equal(0, PlayerPrefs.GetInt("Tails"));
+		Assert.Null(box.sprite);
+		Run("click MainMenu/DialogController");
+		Assert.Equal(2, tail.position.y);
+		Assert.Equal(1, PlayerPrefs.GetInt("Tails"));
+		Engine.Reset();
+		PlayerPrefs.SetInt("Tails", 0);
+		Assert.Equal(1000, StartWithATail().position.y);
+		Assert.Null(Get<SpriteRenderer>("MainMenu/DialogController").sprite);
 	}
 
 	[Fact]
