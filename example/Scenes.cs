@@ -12,7 +12,7 @@ public static class Scenes
 {
 	public const float Step = 0.02f;
 	public static AudioMixer Mixer;
-	public static readonly string[] Days = { "today", "argue", "relise", "creating", "helpwork", "apteka", "bestday", "spectacul", "hobby", "tv", "stars", "firstmeet", "memoryloss", "demonstrate_vers_end" };
+	static readonly string[] Days = { "today", "argue", "relise", "creating", "helpwork", "apteka", "bestday", "spectacul", "hobby", "tv", "stars", "firstmeet", "memoryloss", "demonstrate_vers_end" };
 	static readonly string[] Tracks = { "oruorane", "Krilatov_Polet", "shofer", "leGaminDeParise", "spring", "vivaldi", "apollon", "ourjourney", "refining" };
 
 	/// <summary>
@@ -91,7 +91,7 @@ public static class Scenes
 	/// <summary>
 	/// Eight digits with an up and a down arrow each; the controller's own collider travels.
 	/// </summary>
-	public static ReDater DateController()
+	static ReDater DateController()
 	{
 		var date = Make("DateController", null, 0, 18);
 		Box(date, 2, 1);
@@ -118,8 +118,7 @@ public static class Scenes
 	/// </summary>
 	static void Menu()
 	{
-		var menu = Make("MainMenu", null, 40, 0);
-		var m = menu.transform;
+		var m = Make("MainMenu", null, 40, 0).transform;
 		Button(Make("resume", m, 40, 3.5f), "Продолжить").AddComponent<EscMenu>().MainMenu = m;
 
 		var knob = Make("volume", m, 40, 2);
