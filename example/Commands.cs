@@ -22,6 +22,7 @@ public static class Commands
 		{
 			case "click" when GameObject.Find(rest) is GameObject target:
 				Point(target.transform.position);
+				Engine.Frame(Scenes.Step);
 				Input.Press(KeyCode.Mouse0);
 				Engine.Frame(Scenes.Step);
 				Input.Release(KeyCode.Mouse0);
@@ -49,13 +50,9 @@ public static class Commands
 	}
 
 	/// <summary>
-	/// The mouse onto a world point, for one frame.
+	/// The mouse onto a world point.
 	/// </summary>
-	static void Point(Vector3 world)
-	{
-		Input.mousePosition = Camera.main.WorldToScreenPoint(world);
-		Engine.Frame(Scenes.Step);
-	}
+	static void Point(Vector3 world) => Input.mousePosition = Camera.main.WorldToScreenPoint(world);
 
 	static bool Number(string text, out float value) => float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 
