@@ -116,7 +116,7 @@ public static class Scenes
 	/// <summary>
 	/// The pause menu that EscMenu keeps across scenes, with its settings and the about page.
 	/// </summary>
-	static void Menu()
+	public static void Menu()
 	{
 		var m = Make("MainMenu", null, 40, 0).transform;
 		Button(Make("resume", m, 40, 3.5f), "Продолжить").AddComponent<EscMenu>().MainMenu = m;

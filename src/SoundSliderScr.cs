@@ -20,6 +20,8 @@ public class SoundSliderScr : MonoBehaviour, IInteractive
     void Start()
     {
         SceneManager.sceneLoaded += OnSceneLoadedSlider;
+        // The scene that holds this has already loaded, so the camera is taken now too.
+        OnSceneLoadedSlider(SceneManager.GetActiveScene(), LoadSceneMode.Single);
 
         SliderPos = Slider.position;
         lb = leftborder.position.x;
@@ -48,7 +50,6 @@ public class SoundSliderScr : MonoBehaviour, IInteractive
     }
     void Update()
     {
-        // Cam is set on scene load, so the drag needs a loaded scene first.
         SliderPos.x = Mathf.Clamp(Cam.ScreenToWorldPoint(Input.mousePosition).x, lb, rb);
         Slider.position = SliderPos;
         if (Input.GetButtonUp("Fire1") || Input.GetButtonDown("Cancel"))

@@ -26,6 +26,7 @@ public class slide : MonoBehaviour, IInteractive
     void Start()
     {
         SceneManager.sceneLoaded += OnSceneLoadedSlider;
+        OnSceneLoadedSlider(SceneManager.GetActiveScene(), LoadSceneMode.Single);
 
         downbutton = false;
         SliderPos = Slider.position;
@@ -92,7 +93,7 @@ public class slide : MonoBehaviour, IInteractive
         downbutton = true;
     }
     /// <summary>
-    /// Cam and R come only from this handler; Update before any scene load would hit null.
+    /// Cam and R come only from this handler, called at Start and on every scene load.
     /// </summary>
     void OnSceneLoadedSlider(Scene scene, LoadSceneMode mode)
     {

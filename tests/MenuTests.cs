@@ -230,6 +230,18 @@ public class MenuTests : Play
 	}
 
 	[Fact]
+	public void TheSettingsWorkInTheSceneThatOpensThem()
+	{
+		Load(Scenes.Menu);
+		Camera.main.transform.position = new Vector3(40, 0, -10);
+		Run("mouse 40.58 2", "press Mouse0", "mouse 40 2", "release Mouse0");
+		Scenes.Mixer.GetFloat("Volume", out var volume);
+		Assert.Equal(-4.2f, volume, 1);
+		Run("click MainMenu/about", "mouse 45 23", "press Mouse0", "mouse 45 16", "release Mouse0");
+		Assert.Equal(28, GameObject.Find("MainMenu/about page/text").transform.position.y, 3);
+	}
+
+	[Fact]
 	public void ASavedKnobPlaceSetsTheVolumeAtStart()
 	{
 		PlayerPrefs.SetFloat("SliderPos", 38);
