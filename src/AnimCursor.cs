@@ -12,7 +12,7 @@ public class AnimCursor : StateMachineBehaviour
 	public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
 	{
 		if (!enter)
-			Camera.main.GetComponent<RayCast>().C(cursorSet);
+			Camera.main.GetComponent<RayCast>().SetCursor(cursorSet);
 
 	}
 
@@ -20,7 +20,7 @@ public class AnimCursor : StateMachineBehaviour
 	public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
 	{
 		if (enter)
-			Camera.main.GetComponent<RayCast>().C(cursorSet);
+			Camera.main.GetComponent<RayCast>().SetCursor(cursorSet);
 	}
 
 }

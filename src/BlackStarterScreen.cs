@@ -9,7 +9,7 @@ public class BlackStarterScreen : StateMachineBehaviour
 		// The cursor is re-enabled only when no Intro object is present.
 		if (GameObject.Find("Intro") == null)
 		{
-			Camera.main.GetComponent<RayCast>().C(true);
+			Camera.main.GetComponent<RayCast>().SetCursor(true);
 		}
 	}
 

@@ -38,7 +38,7 @@ public class BlueScreen : MonoBehaviour
 
 	public void AnimEnded()
 	{
-		Camera.main.GetComponent<RayCast>().C(true);
+		Camera.main.GetComponent<RayCast>().SetCursor(true);
 		Destroy(this.gameObject);
 	}
 

@@ -76,7 +76,7 @@ public class PhoneWaiter : MonoBehaviour, IInteractive
 
 		yield return new WaitForSeconds(40f);
 		RayCast R = CamPos.gameObject.GetComponent<RayCast>();
-		R.C(false);
+		R.SetCursor(false);
 		CamPos.gameObject.GetComponent<AudioSource>().volume = 0;
 		CamPos.gameObject.GetComponent<Clock_Sound>().Stop();
 		CamPos.position = new Vector3(NewPos.position.x, NewPos.position.y, CamPos.position.z);

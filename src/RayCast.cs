@@ -53,7 +53,7 @@ public class RayCast : MonoBehaviour
 		// camera's x and y.
 		var a = GameObject.Find("Intro");
 		if (a != null || GameObject.Find("black") != null)
-			C(false);
+			SetCursor(false);
 		if (a != null)
 			a.transform.position = new Vector3(transform.position.x, transform.position.y, a.transform.position.z);
 
@@ -96,13 +96,13 @@ public class RayCast : MonoBehaviour
 	/// first_press makes the next hovered frame skip clicks, so the press that led here does not
 	/// also click what is under the cursor.
 	/// </summary>
-	public void C(bool k)
+	public void SetCursor(bool on)
 	{
         first_press = true;
-		cursor = k;
+		cursor = on;
 		// Turning the cursor off also hides its sprite; turning it on leaves the mode to
 		// LateUpdate.
-		if (!k) { CursCh.CursorMode(3); }
+		if (!on) { CursCh.CursorMode(3); }
 	}
 
 	public void DateOff()

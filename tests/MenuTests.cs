@@ -60,11 +60,11 @@ public class MenuTests : Play
 			button.Source = radio = mute.AddComponent<AudioSource>();
 			Scenes.Box(Scenes.Make("ignored", null, 3, 0), 1, 1).gameObject.tag = "ignore";
 		});
-		Ray.C(false);
+		Ray.SetCursor(false);
 		Run("click mute");
 		Assert.Equal(3, Commands.Mode());
 		Assert.False(radio.mute);
-		Ray.C(true);
+		Ray.SetCursor(true);
 		Run("press Mouse0");
 		Assert.False(radio.mute);
 		Run("release Mouse0", "press Mouse0");
@@ -81,10 +81,10 @@ public class MenuTests : Play
 		Assert.Equal((0f, 18f, -10f), Cam);
 		Run("press Tab");
 		Assert.Equal((0f, 0f, -10f), Cam);
-		Ray.C(false);
+		Ray.SetCursor(false);
 		Run("press Tab");
 		Assert.Equal((0f, 0f, -10f), Cam);
-		Ray.C(true);
+		Ray.SetCursor(true);
 		Ray.MainMenu = Scenes.Make("menu", null, 40, 0).transform;
 		Ray.Pauser();
 		Run("press Tab");
@@ -192,7 +192,7 @@ public class MenuTests : Play
 	public void EscapePausesAndRestoresAndTheResumeButtonDoesTheSame()
 	{
 		Start();
-		Ray.C(false);
+		Ray.SetCursor(false);
 		Run("press Escape");
 		Assert.True(Ray.pause);
 		Assert.Equal((40f, 0f, -10f), Cam);
@@ -208,7 +208,7 @@ public class MenuTests : Play
 		Assert.Equal(3, Commands.Mode());
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(AudioListener.pause);
-		Ray.C(true);
+		Ray.SetCursor(true);
 		Run("press Escape", "click MainMenu/resume");
 		Assert.False(Ray.pause);
 		Assert.Equal((0f, 0f, -10f), Cam);

@@ -41,7 +41,7 @@ public class SceneTests : Play
 			radio.clip = Scenes.Clip("song", 100);
 			radio.Play();
 		});
-		Ray.C(false);
+		Ray.SetCursor(false);
 	}
 
 	static void Say(string phrase, bool flag = false)
@@ -180,7 +180,7 @@ public class SceneTests : Play
 		Assert.True(house.GetBool("Semen_ariving"));
 		Assert.False(house.GetBool("dontReturnCursor"));
 		Assert.True(Ticks(Camera.main.GetComponent<AudioSource>(), 6).Count <= 1);
-		Ray.C(true);
+		Ray.SetCursor(true);
 		Run("press Tab");
 		Assert.Equal((0f, 18f, -10f), Cam);
 	}
@@ -302,7 +302,7 @@ public class SceneTests : Play
 		Assert.True(Get<Animator>("stage").GetBool("SetAllBack"));
 		new turnon_music_STARS_SCRIPT().OnStateEnter(null, default, 0);
 		Assert.True(Get<Animator>("/All/Main Camera/music").GetBool("turnon"));
-		Ray.C(false);
+		Ray.SetCursor(false);
 		var intro = new GameObject("Intro");
 		new BlackStarterScreen().OnStateExit(null, default, 0);
 		Assert.False(Ray.cursor);
