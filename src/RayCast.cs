@@ -51,11 +51,11 @@ public class RayCast : MonoBehaviour
 
 		// The cursor starts off while an Intro or black object exists. The Intro is moved to the
 		// camera's x and y.
-		var a = GameObject.Find("Intro");
-		if (a != null || GameObject.Find("black") != null)
+		var intro = GameObject.Find("Intro");
+		if (intro != null || GameObject.Find("black") != null)
 			SetCursor(false);
-		if (a != null)
-			a.transform.position = new Vector3(transform.position.x, transform.position.y, a.transform.position.z);
+		if (intro != null)
+			intro.transform.position = new Vector3(transform.position.x, transform.position.y, intro.transform.position.z);
 
 
 
@@ -119,16 +119,16 @@ public class RayCast : MonoBehaviour
 		if (cursor)
 		{
 			// A zero direction makes this a point test at the cursor.
-			RaycastHit2D hits = Physics2D.Raycast(locCursor, Vector2.zero);
-			if (hits.collider != null && hits.collider.tag != "ignore")
+			RaycastHit2D hit = Physics2D.Raycast(locCursor, Vector2.zero);
+			if (hit.collider != null && hit.collider.tag != "ignore")
 			{
 				CursCh.CursorMode(1);
 				// The highlight changes only when a different active button is hovered.
-				if (ChangeActiveButton && hits.collider.tag =="active" && lastAnimatedButton != hits.collider.GetComponent<Button_Animated>())
+				if (ChangeActiveButton && hit.collider.tag =="active" && lastAnimatedButton != hit.collider.GetComponent<Button_Animated>())
 				{
 					if(lastAnimatedButton!=null)
 						lastAnimatedButton.Deactivate();
-					lastAnimatedButton = hits.collider.GetComponent<Button_Animated>();
+					lastAnimatedButton = hit.collider.GetComponent<Button_Animated>();
 					lastAnimatedButton.Activate();
 				}
 
@@ -138,14 +138,14 @@ public class RayCast : MonoBehaviour
 				if (Input.GetKeyDown(KeyCode.Mouse0))
 				{
 					// Clicks every IInteractive on the object, disabled ones included.
-					foreach (IInteractive item in hits.collider.GetComponents<IInteractive>())
+					foreach (IInteractive item in hit.collider.GetComponents<IInteractive>())
 					{
 						item.Click();
 					}
 					// Objects tagged delede are destroyed after their handlers run.
-					if (hits.collider.tag == "delede")
+					if (hit.collider.tag == "delede")
 					{
-						Destroy(hits.collider.gameObject);
+						Destroy(hit.collider.gameObject);
 					}
 				}
 			}
@@ -172,7 +172,7 @@ public class RayCast : MonoBehaviour
 			{
 				cords.x = transform.position.x;
 				cords.y = transform.position.y;
-				transform.position = new Vector3(DateMenu.transform.position.x, DateMenu.transform.position.y, transform.position.z);
+				transform.position = new Vector3(DateMenu.position.x, DateMenu.position.y, transform.position.z);
 				dateOn = true;
 			}
 		}
