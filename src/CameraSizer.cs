@@ -29,13 +29,13 @@ public class CameraSizer : MonoBehaviour
 	/// </summary>
 	public void ReSizeCamera()
 	{
-		float item2 = Screen.height / rectangle_h;
-		float item = Screen.width / rectangle_w;
+		float scale_h = Screen.height / rectangle_h;
+		float scale_w = Screen.width / rectangle_w;
 
-		if (item < item2)
+		if (scale_w < scale_h)
 		{
 
-			Cam.orthographicSize = Screen.height / item;
+			Cam.orthographicSize = Screen.height / scale_w;
 		}
 		else
 		{
