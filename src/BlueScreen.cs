@@ -14,7 +14,7 @@ public class BlueScreen : MonoBehaviour
 	AsyncOperation asyncLocLoaded;
 	// Use this for initialization
 
-	bool k;
+	bool startRequested;
 	void Start()
 	{
 		// Survives the scene change it starts, so its animation can finish afterwards.
@@ -32,7 +32,7 @@ public class BlueScreen : MonoBehaviour
 			Anim.speed = 0;
 			Loading_Text.enabled = true;
 		}
-		k = true;
+		startRequested = true;
 	}
 
 
@@ -50,9 +50,9 @@ public class BlueScreen : MonoBehaviour
 		{
 			Anim.SetTrigger("skip");
 		}
-		if (k && asyncLocLoaded.progress >= 0.9f)
+		if (startRequested && asyncLocLoaded.progress >= 0.9f)
 		{
-			k = false;
+			startRequested = false;
 			DateMenu.EnableAsyncScene();
 			Anim.speed = 1;
 			this.enabled = false;

@@ -11,11 +11,11 @@ public class Clock_Sound : MonoBehaviour
 	private float time;
 	private float AnimTime = 23.42f;
 	public bool FromStart;
-	bool x;
+	bool ticking;
 	// Use this for initialization
 	public void Start()
 	{
-		x = true;
+		ticking = true;
 		audio = GetComponent<AudioSource>();
 		if (FromStart)
 		{
@@ -30,12 +30,12 @@ public class Clock_Sound : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Plays every EndTime seconds until Stop clears x. The loop ends only after the wait in
-	/// progress.
+	/// Plays every EndTime seconds until Stop clears ticking. The loop ends only after the wait
+	/// in progress.
 	/// </summary>
 	IEnumerator FrSt()
 	{
-		while (x)
+		while (ticking)
 		{
 			yield return new WaitForSeconds(EndTime);
 			audio.Play();
@@ -44,7 +44,7 @@ public class Clock_Sound : MonoBehaviour
 
 	public void Stop()
 	{
-		x = false;
+		ticking = false;
 	}
 
 	/// <summary>

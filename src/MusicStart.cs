@@ -5,11 +5,11 @@ public class MusicStart : MonoBehaviour, IInteractive
 	public AudioSource aud;
 	public AudioClip musick;
 
-	bool k;
+	bool firstClick;
 	// Use this for initialization
 	void Start()
 	{
-		k = true;
+		firstClick = true;
 	}
 
 	// Update is called once per frame
@@ -21,12 +21,12 @@ public class MusicStart : MonoBehaviour, IInteractive
 	public void Click()
 	{
 		// Only the first click plays the music; later clicks do nothing.
-		if (k)
+		if (firstClick)
 		{
 			if(musick!=null)
 				aud.clip = musick;
 			aud.Play();
-			k = false;
+			firstClick = false;
 		}
 	}
 }
