@@ -17,7 +17,7 @@ public class TextPrinter : MonoBehaviour
     private CursorChanger Cursor;
     public Animator anim;
 
-    private bool w;
+    private bool waits;
     private bool flag_up;
     private RayCast Cm;
     private TextMeshPro ProText;
@@ -62,26 +62,26 @@ public class TextPrinter : MonoBehaviour
         Skipable = false;
         WasSymbol = false;
         
-        w = true;
+        waits = true;
         // '#' toggles the long pause after periods and commas, and the final after-pause.
-        bool z = true; //Флаг необходимости паузы меж символов, запрещающийся в случае ... 
+        bool longPauses = true; //Флаг необходимости паузы меж символов, запрещающийся в случае ... 
         bool TailActive = false;// Активен ли хвостик у диалога для персонажа
-        if (w)
+        if (waits)
             yield return new WaitForSeconds(0.16f);
         string newstr = "";
         for (int j = 0; j < text.Length; j++)
         {
-            char i = text[j];
-            // '$' adds a long pause, '#' toggles z, '%' marks the line skippable; none are
-            // printed.
-            if (i == '$' || i == '#' || i == '%' )
+            char letter = text[j];
+            // '$' adds a long pause, '#' toggles longPauses, '%' marks the line skippable; none
+            // are printed.
+            if (letter == '$' || letter == '#' || letter == '%' )
             {
-                if (i == '#')
+                if (letter == '#')
                 {
-                    z = !z;
+                    longPauses = !longPauses;
                 }
                 else
-                if (i == '%')
+                if (letter == '%')
                 {
                     Skipable = true;
                 }
@@ -90,20 +90,20 @@ public class TextPrinter : MonoBehaviour
             {
                 WasSymbol = true;
                 // '@' prints as a space but gets no letter pause.
-                if (i == '@')
+                if (letter == '@')
                     newstr += " ";
                 else
-                    newstr += i.ToString();
+                    newstr += letter;
                 ProText.text = newstr;
             }
             // With flag_up the last character gets no pause or sound.
             if (j + 1 < text.Length || !flag_up)
             {
-                if (i != ' ' && i != '@' && i != '#' && i != '%' && i != '$')
+                if (letter != ' ' && letter != '@' && letter != '#' && letter != '%' && letter != '$')
                 {
-                    if (i != '.')
+                    if (letter != '.')
                     {
-                        if (w)
+                        if (waits)
                         {
                             if (mouth_pic != null)
                                 mouth.sprite = mouth_pic;
@@ -129,14 +129,14 @@ public class TextPrinter : MonoBehaviour
                         if (mouth_pic != null)
                             mouth.sprite = null;
                     }
-                    if (w)
+                    if (waits)
                         yield return new WaitForSeconds(letterPause);
                 }
-                if (w)
-                    if ((i == '.' || i == ',') && z == true || i == '$')
+                if (waits)
+                    if ((letter == '.' || letter == ',') && longPauses || letter == '$')
                     {
                         // Eight letter pauses, 0.32 seconds.
-                        yield return new WaitForSeconds(letterPause + letterPause + letterPause + letterPause + letterPause + letterPause + letterPause + letterPause);
+                        yield return new WaitForSeconds(8 * letterPause);
                     }
             }
             else
@@ -148,7 +148,7 @@ public class TextPrinter : MonoBehaviour
         // flag_up lines stay on screen until a click; others clear after the pause.
         if (flag_up)
         {
-            w = false;
+            waits = false;
             if (stop_sound)
             {
                 SoundToStop.Stop();
@@ -158,7 +158,7 @@ public class TextPrinter : MonoBehaviour
         else
         if (!Skipable)
         {
-            if (z && w)
+            if (longPauses && waits)
                 yield return new WaitForSeconds(AfterPause);
             foreach (SpriteRenderer DT in DaialogTails)
             {
@@ -174,10 +174,10 @@ public class TextPrinter : MonoBehaviour
         {
             if (Input.GetButtonDown("Fire1")&& !Cm.pause)
             {
-                if (w)
+                if (waits)
                 {
                     // First click drops all remaining waits so the rest prints at once.
-                    w = false;
+                    waits = false;
                     Cursor.CursorMode(2);
                 }
                 else
