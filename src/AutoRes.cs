@@ -7,9 +7,9 @@ public class AutoRes : MonoBehaviour
 	void Start()
 	{
 		// Fills the resolution fields with the current screen size at startup.
-		ResButtonScr obj = GetComponent<ResButtonScr>();
-		obj.Res_height = Screen.height;
-		obj.Res_width = Screen.width;
+		ResButtonScr resButton = GetComponent<ResButtonScr>();
+		resButton.Res_height = Screen.height;
+		resButton.Res_width = Screen.width;
 	}
 
 }

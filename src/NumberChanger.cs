@@ -8,7 +8,7 @@ public class NumberChanger : MonoBehaviour, IInteractive
 	public bool q;
 	public int mx;
 	public int mn;
-	int a;
+	int number;
 
 	// Use this for initialization
 	void Start()
@@ -28,25 +28,25 @@ public class NumberChanger : MonoBehaviour, IInteractive
 	/// </summary>
 	public void Click()
 	{
-		a = int.Parse(text.text);
+		number = int.Parse(text.text);
 
 		if (q)
 		{
-			a += 1;
+			number += 1;
 		}
 		else
 		{
-			a -= 1;
+			number -= 1;
 		}
-		if (a > mx)
+		if (number > mx)
 		{
-			a = mn;
+			number = mn;
 		}
-		if (a < mn)
+		if (number < mn)
 		{
-			a = mx;
+			number = mx;
 		}
-		text.text = a.ToString();
+		text.text = number.ToString();
 
 	}
 }

@@ -8,8 +8,8 @@ public class PhoneWaiter : MonoBehaviour, IInteractive
 	public GameObject phone;
 	public AudioSource bell;
 
-	Collider2D c;
-	Animator a;
+	Collider2D clickCollider;
+	Animator phoneAnim;
 
 
 	public Animator All;
@@ -27,8 +27,8 @@ public class PhoneWaiter : MonoBehaviour, IInteractive
 	{
 
 
-		a = phone.GetComponent<Animator>();
-		c = GetComponent<Collider2D>();
+		phoneAnim = phone.GetComponent<Animator>();
+		clickCollider = GetComponent<Collider2D>();
 
 		CamPos = Camera.main.transform;
 
@@ -49,9 +49,9 @@ public class PhoneWaiter : MonoBehaviour, IInteractive
 	IEnumerator WaitForCall()
 	{
 		yield return new WaitForSeconds(40f);
-		a.enabled = true;
+		phoneAnim.enabled = true;
 		bell.Play();
-		c.enabled = true;
+		clickCollider.enabled = true;
 	}
 
 	/// <summary>
@@ -59,9 +59,9 @@ public class PhoneWaiter : MonoBehaviour, IInteractive
 	/// </summary>
 	public void Click()
 	{
-		c.enabled = false;
+		clickCollider.enabled = false;
 		bell.Stop();
-		a.enabled = false;
+		phoneAnim.enabled = false;
 		phone.GetComponent<SpriteRenderer>().enabled = false;
 		All.SetTrigger("phone_talk");
 

@@ -68,8 +68,8 @@ public class ReDater : MonoBehaviour, IInteractive
         // int.Parse throw.
         dater = "";
 
-        foreach (var i in numbs)
-            dater += i.text;
+        foreach (var digit in numbs)
+            dater += digit.text;
 
         date = int.Parse(dater);
 

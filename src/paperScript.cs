@@ -8,23 +8,23 @@ public class paperScript : MonoBehaviour
 {
     public SpriteRenderer stopka;
     public List<Sprite> paperstopk;
-    private int n = 0;
-    private int n1 = 0;
+    private int stackIndex = 0;
+    private int graphIndex = 0;
     public SpriteRenderer graph;
     public List<Sprite> praphList;
     public void Papera1()
     {
-        graph.sprite = praphList[n1];
+        graph.sprite = praphList[graphIndex];
         graph.enabled = true;
-        n1++;
+        graphIndex++;
     // Loops the graph image through indices 0 to 7; praphList needs at least eight sprites.
-    if(n1>7)
-        n1 = 0;
-        stopka.sprite = paperstopk[n];
-        n++;
+    if(graphIndex>7)
+        graphIndex = 0;
+        stopka.sprite = paperstopk[stackIndex];
+        stackIndex++;
     // The stack stays on index 7 once reached; paperstopk needs at least eight sprites.
-    if(n > 7)
-        n = 7;
+    if(stackIndex > 7)
+        stackIndex = 7;
     }
     public void Papera2()
     {
