@@ -30,9 +30,9 @@ public class slide : MonoBehaviour, IInteractive
 
         downbutton = false;
         SliderPos = Slider.position;
-        // Geometry is read once here; call Сalculations again if the content moves or changes
+        // Geometry is read once here; call Calculations again if the content moves or changes
         // size.
-        Сalculations();
+        Calculations();
         enabled = false;
     }
 
@@ -70,7 +70,7 @@ public class slide : MonoBehaviour, IInteractive
             ObjectToSlide.position = new Vector3(ObjectToSlide.position.x, Raznost + bottomY - ((SliderPos.y - BottomBorder.position.y) * coeficient), ObjectToSlide.position.z);
         }
     }
-    public void Сalculations()
+    public void Calculations()
     {
         move_len = WheelSpeed / (LastStringEnd.position.y - LastStringStart.position.y);
         bottomY = LastStringEnd.position.y;
