@@ -16,21 +16,21 @@ public class AnimMusic : StateMachineBehaviour
 	{
 		if (!enter)
 		{
-			AudioSource m = GameObject.Find("/All/Main Camera/music").GetComponent<AudioSource>();
+			AudioSource source = GameObject.Find("/All/Main Camera/music").GetComponent<AudioSource>();
 			if (Active)
 			{
 				// A null clip keeps the clip the source already has, so playback restarts it at
 				// timeStart.
 				if (music != null)
 				{
-					m.clip = music;
+					source.clip = music;
 				}
-				m.time = timeStart;
-				m.Play();
-				m.volume = 0.578f;
+				source.time = timeStart;
+				source.Play();
+				source.volume = 0.578f;
 			}
 			else
-				m.Pause();
+				source.Pause();
 		}
 	}
 
@@ -39,19 +39,19 @@ public class AnimMusic : StateMachineBehaviour
 	{
 		if (enter)
 		{
-			AudioSource m = GameObject.Find("/All/Main Camera/music").GetComponent<AudioSource>();
+			AudioSource source = GameObject.Find("/All/Main Camera/music").GetComponent<AudioSource>();
 			if (Active)
 			{
 				if (music != null)
 				{
-					m.clip = music;
+					source.clip = music;
 				}
-				m.time = timeStart;
-				m.Play();
-				m.volume = 0.578f;
+				source.time = timeStart;
+				source.Play();
+				source.volume = 0.578f;
 			}
 			else
-				m.Pause();
+				source.Pause();
 		}
 	}
 

@@ -12,9 +12,9 @@ public class AnimSound : StateMachineBehaviour
 		{
 			// The source is looked up by name on every call. Its clip is replaced and restarted,
 			// cutting off any sound already playing.
-			AudioSource m = GameObject.Find("sound").GetComponent<AudioSource>();
-			m.clip = sound;
-			m.Play();
+			AudioSource source = GameObject.Find("sound").GetComponent<AudioSource>();
+			source.clip = sound;
+			source.Play();
 		}
 
 	}
@@ -24,9 +24,9 @@ public class AnimSound : StateMachineBehaviour
 	{
 		if (enter)
 		{
-			AudioSource m = GameObject.Find("sound").GetComponent<AudioSource>();
-			m.clip = sound;
-			m.Play();
+			AudioSource source = GameObject.Find("sound").GetComponent<AudioSource>();
+			source.clip = sound;
+			source.Play();
 		}
 	}
 

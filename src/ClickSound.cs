@@ -5,11 +5,11 @@ public class ClickSound : MonoBehaviour, IInteractive
 
 	public AudioClip sound;
 
-	AudioSource m;
+	AudioSource source;
 	// Use this for initialization
 	void Start()
 	{
-		m = GameObject.Find("sound").GetComponent<AudioSource>();
+		source = GameObject.Find("sound").GetComponent<AudioSource>();
 	}
 
 	// Update is called once per frame
@@ -23,7 +23,7 @@ public class ClickSound : MonoBehaviour, IInteractive
 	/// </summary>
 	public void Click()
 	{
-		m.clip = sound;
-		m.Play();
+		source.clip = sound;
+		source.Play();
 	}
 }

@@ -1,10 +1,10 @@
 using UnityEngine;
 
 public class EventSound : MonoBehaviour {
-	AudioSource m;
+	AudioSource source;
 	// Use this for initialization
 	void Start () {
-		m = GetComponent<AudioSource>();
+		source = GetComponent<AudioSource>();
 	}
 	
 	// Update is called once per frame
@@ -17,7 +17,7 @@ public class EventSound : MonoBehaviour {
 	/// </summary>
 	public void PlaySound(AudioClip sound){
 		if(sound!=null)
-			m.clip = sound;
-		m.Play();
+			source.clip = sound;
+		source.Play();
 	}
 }
